@@ -130,5 +130,6 @@ public class MainMenu : MonoBehaviour
 
     public void ShowAd()
     {
+        HZInterstitialAd.Show();
     }
 }
