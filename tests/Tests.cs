@@ -24,13 +24,14 @@ public class Tests
     [Fact]
     public void MenuStartMirrorsSavedFlagsAndSetsMusic()
     {
+        PlayerPrefs.SetInt("SoundEnabled", -1);
         PlayerPrefs.SetInt("MusicEnabled", -1);
         MusicPlayer.Instance.Enabled(true);
         MusicPlayer.Instance.audioSource.volume = 0.3f;
 
         var menu = Example.Menu();
 
-        Assert.True(menu.soundButtonOn.activeSelf && !menu.soundButtonOff.activeSelf);
+        Assert.True(!menu.soundButtonOn.activeSelf && menu.soundButtonOff.activeSelf);
         Assert.True(!menu.musicButtonOn.activeSelf && menu.musicButtonOff.activeSelf);
         Assert.False(MusicPlayer.Instance.audioSource.isPlaying);
         Assert.Equal(1, MusicPlayer.Instance.audioSource.volume);

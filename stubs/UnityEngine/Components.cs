@@ -38,7 +38,6 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezeRotationX = 1,
         FreezeRotationY = 2,
         FreezeRotationZ = 4
