@@ -1,4 +1,4 @@
-// The start: does the engine's part on the stand-ins (registers resources, builds what a scene
+// Example program: does the engine's part on the stand-ins (registers resources, builds what a scene
 // would hold, sends the engine's messages, presses buttons and keys) and prints what the game did.
 using System;
 using System.Linq;
